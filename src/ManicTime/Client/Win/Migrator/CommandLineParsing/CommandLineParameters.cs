@@ -1,0 +1,16 @@
+namespace ManicTime.Client.Win.Migrator.CommandLineParsing
+{
+    public static class CommandLineParameters
+    {
+        public static readonly CommandLineParameter DataDir = new CommandLineParameter("dataDir", true);
+        public static readonly CommandLineParameter LogsDir = new CommandLineParameter("logsDir", true);
+        public static readonly CommandLineParameter TempDir = new CommandLineParameter("tempDir", true);
+        public static readonly CommandLineParameter Profiler = new CommandLineParameter("profiler", false);
+        public static readonly CommandLineParameter Password = new CommandLineParameter("password", true);
+        public static readonly CommandLineParameter SourceDatabaseFile = new CommandLineParameter("sourceDatabaseFile", true);
+
+        public static readonly CommandLineParameter[] All = {
+            DataDir, LogsDir, TempDir, Profiler, Password, SourceDatabaseFile
+        };
+    }
+}

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using ManicTime.Client.Win.Migrator.Commands.Migrate.Source.Plugins.OutlookCalendar;
+
+namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.OutlookCalendar
+{
+	public static class OutlookCalendarHelper
+	{
+		/// <summary>
+		/// Migrate mt4 source to target timeline
+		/// </summary>
+		public static bool MigrateTargetValues(string textData, out Dictionary<string, object> properties)
+		{
+			var sourceUserPresenceTextData = OutlookCalendarTextData.Deserialize(textData);
+
+			properties = new Dictionary<string, object>
+			{
+				{ "subject", sourceUserPresenceTextData?.Subject },
+				{ "location", sourceUserPresenceTextData?.Location },
+			};
+			return true;
+		}
+	}
+}

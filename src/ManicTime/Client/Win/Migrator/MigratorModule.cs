@@ -1,0 +1,36 @@
+using Autofac;
+using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.RecentSearch;
+using Oblatix.ManicTime.Shared.AppSettings;
+using Shared.Storage.AppSettings;
+using Shared.Storage.DocumentDb;
+using Shared.Storage.QuickBooksSettings;
+using Shared.Storage.Sqlite.DocumentDb;
+using Shared.Storage.Timesheets;
+
+namespace ManicTime.Client.Win.Migrator
+{
+    public class MigratorModule : Module
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            builder.RegisterType<ApplicationController>().SingleInstance();
+            builder.RegisterType<Commands.Migrate.Target.Core.TargetCoreDatabase>().SingleInstance();
+            builder.RegisterType<Commands.Migrate.Target.Statistics.StatisticsDatabase>().SingleInstance();
+            builder.RegisterType<TimesheetDatabase>().SingleInstance();
+            builder.RegisterType<SettingsDatabase>().SingleInstance();
+            builder.RegisterType<Commands.Migrate.Target.ActiveTag.LastActiveTagDatabase>().SingleInstance();
+            builder.RegisterType<RecentSearchesDatabase>().SingleInstance();
+            builder.RegisterType<QuickBooksSettingsDatabase>().SingleInstance();
+            builder
+                .Register<IGlobalAppSettingsSnapshot>(c => new GlobalAppSettingsSnapshot(c.Resolve<GlobalAppSettings>()));
+
+            builder.Register(c => new SqlDocumentDatabase(c.Resolve<SqliteDocumentDatabaseProvider>(),
+                c.Resolve<Shared.Storage.Sqlite.Sequences.SqliteSequence>())).SingleInstance();
+            builder.RegisterType<Commands.Migrate.Target.TagSource.TagSourceInstanceDatabase>().SingleInstance();
+            builder.RegisterType<Commands.Migrate.Target.TagSource.TagCombinationListDatabase>().SingleInstance();
+
+            builder.RegisterType<DpapiStringProtector>().As<IStringProtector>();
+            builder.RegisterType<Commands.Migrate.ProgressReport>().SingleInstance();
+        }
+    }
+}

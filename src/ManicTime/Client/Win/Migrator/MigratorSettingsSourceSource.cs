@@ -1,0 +1,22 @@
+using System.Threading;
+using System.Threading.Tasks;
+using Oblatix.ManicTime.Shared;
+using Oblatix.ManicTime.Shared.AppSettings;
+
+namespace ManicTime.Client.Win.Migrator
+{
+    public class MigratorSettingsSourceSource : MemorySettingsSource, IDynamicSettingsSourceUpdater
+    {
+        public MigratorSettingsSourceSource(DynamicSettings settings)
+            : base(settings)
+        {
+        }
+
+        public Task UpdateAsync(DynamicSettings settings, CancellationToken cancellationToken)
+        {
+            SettingsObject = settings;
+
+            return Task.FromResult(true);
+        }
+    }
+}
