@@ -46,7 +46,7 @@ internal class Program
     {
         try
         {
-            var container = ContainerFactory.CreateContainer();
+            var container = ContainerFactory.CreateContainer(args);
 
             return await container.Resolve<ApplicationController>().RunAsync(cancellationToken).ConfigureAwait(false);
         }

@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source
 {
@@ -7,24 +10,24 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source
     {
         static DocumentFolderKeys()
         {
-            var documentTypesByKey = awe.gqv();
-            awf.gqx(documentTypesByKey, WebSites, WebSiteDocumentType);
-            awf.gqx(documentTypesByKey, Files, FileDocumentType);
+            var documentTypesByKey = new Dictionary<string, string>();
+            documentTypesByKey.Add(WebSites, WebSiteDocumentType);
+            documentTypesByKey.Add(Files, FileDocumentType);
             DocumentTypesByKey = documentTypesByKey;
 
-            var displayNamesByDocumentType = awe.gqv();
-            awf.gqx(displayNamesByDocumentType, WebSiteDocumentType, StringResources.Lookup(19097));
-            awf.gqx(displayNamesByDocumentType, FileDocumentType, StringResources.Lookup(19055));
+            var displayNamesByDocumentType = new Dictionary<string, string>();
+            displayNamesByDocumentType.Add(WebSiteDocumentType, StringResources.Lookup(19097));
+            displayNamesByDocumentType.Add(FileDocumentType, StringResources.Lookup(19055));
             DisplayNamesByDocumentType = displayNamesByDocumentType;
 
-            DocumentTypesByKeyHash = DocumentTypesByKey.ToDictionary(pair => oy.ecm(awh.grb(ref pair)), pair => SingletonHolder001.grd(ref pair));
+            DocumentTypesByKeyHash = DocumentTypesByKey.ToDictionary(pair => GetKeyHashFromKey(pair.Key), pair => pair.Value);
         }
 
         private static readonly string WebSiteDocumentType = Oblatix.ManicTime.Shared.DocumentTracking.DocumentTypes.WebSite;
         private static readonly string FileDocumentType = Oblatix.ManicTime.Shared.DocumentTracking.DocumentTypes.File;
 
-        public static readonly string WebSites = SingletonHolder002.grf(WebSiteDocumentType);
-        public static readonly string Files = SingletonHolder002.grf(FileDocumentType);
+        public static readonly string WebSites = WebSiteDocumentType + "Folder";
+        public static readonly string Files = FileDocumentType + "Folder";
 
         private static readonly Dictionary<string, string> DocumentTypesByKey;
 
@@ -35,13 +38,13 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source
         public static string GetDisplayKeyFromKeyHash(string keyHash)
         {
             string displayKey = null;
-            awb.gqp(DocumentTypesByKeyHash, keyHash, ref displayKey);
+            DocumentTypesByKeyHash.TryGetValue(keyHash, out displayKey);
             return displayKey;
         }
 
         public static string GetDisplayNameFromKeyHash(string keyHash)
         {
-            var documentType = aqv.ggf(keyHash);
+            var documentType = GetDisplayKeyFromKeyHash(keyHash);
 
             if (documentType != null)
             {
@@ -53,7 +56,7 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source
 
         public static string GetKeyHashFromKey(string key)
         {
-            return awc.gqr(key);
+            return Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes(key)));
         }
     }
 }

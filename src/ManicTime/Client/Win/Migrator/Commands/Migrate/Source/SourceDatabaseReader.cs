@@ -13,7 +13,6 @@ using ManicTime.Client.Win.Migrator.Commands.Migrate.Source.Statistics;
 using ManicTime.Client.Win.Migrator.Commands.Migrate.Source.TagShortcuts;
 using ManicTime.Client.Win.Migrator.Commands.Migrate.Source.Timesheets;
 using Newtonsoft.Json;
-using Oblatix.ManicTime.Shared.Docs.PluginsDocs.FreshBooks;
 using ManicTime.Client.Win.Migrator.Commands.Migrate.Source.Plugins.FreshBooks;
 using ManicTime.Client.Win.Migrator.Commands.Migrate.Source.TagSource;
 using ManicTime.Client.Win.Migrator.Commands.Migrate.Source.QuickBooksExport;
@@ -797,7 +796,9 @@ SELECT stss.ID,
        stss.AGENTADDRESS,
        stss.AGENTTOKEN,
        stss.TAGSETTINGSUPDATED,
-       stss.APPROVESERVERTAGSTYPE
+       stss.APPROVESERVERTAGSTYPE,
+       stss.STATE,
+       stss.ISPRIMARY
 FROM {nameof(DbTagSourceServer)} stss WITH(NOLOCK)";
 
                 foreach (var row in source.ReadAll(sql))
@@ -809,7 +810,9 @@ FROM {nameof(DbTagSourceServer)} stss WITH(NOLOCK)";
                         AgentAddress = row[2].ToStringOrNull(),
                         AgentToken = row[3].ToStringOrNull(),
                         TagSettingsUpdated = row[4].ToStringOrNull(),
-                        ApproveServerTagsType = (ManicTime.Client.Win.Migrator.Commands.Migrate.Source.Server.ApproveServerTagsType)row[5].ToInt32()
+                        ApproveServerTagsType = (ManicTime.Client.Win.Migrator.Commands.Migrate.Source.Server.ApproveServerTagsType)row[5].ToInt32(),
+                        State = (SourceServerState)row[6].ToInt32(),
+                        IsPrimary = row[7].ToBoolean()
                     };
                 }
             }
@@ -850,7 +853,8 @@ SELECT s700.ID,
        s700.TIMELINEID,
        s700.TOKEN,
        s700.ACCESS,
-       s700.URL
+       s700.URL,
+       s700.SERVERID
 FROM {nameof(DbServerPermission)} s700 WITH(NOLOCK)";
 
                 foreach (var row in source.ReadAll(sql))
@@ -861,7 +865,8 @@ FROM {nameof(DbServerPermission)} s700 WITH(NOLOCK)";
                         TimelineId = row[1].ToInt32(),
                         Token = row[2].ToInt32(),
                         Access = row[3].ToStringOrNull(),
-                        Url = row[4].ToStringOrNull()
+                        Url = row[4].ToStringOrNull(),
+                        ServerId = row[5].ToInt32()
                     };
                 }
             }

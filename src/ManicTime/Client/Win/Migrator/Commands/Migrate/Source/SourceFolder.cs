@@ -6,6 +6,7 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source
         private readonly string _displayName;
         private readonly int _color;
         private readonly string _key;
+        private readonly int _parentId;
         public int FolderId
         {
             get { return _folderId; }
@@ -22,12 +23,23 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source
         {
             get { return _key; }
         }
+        public int ParentId
+        {
+            get { return _parentId; }
+        }
         public SourceFolder(int folderId, string displayName, int color, string key)
         {
             _folderId = folderId;
             _displayName = displayName;
             _color = color;
             _key = key;
+        }
+        public SourceFolder(int Id, int ParentId, string Name, string GlobalKey)
+        {
+            _folderId = Id;
+            _parentId = ParentId;
+            _displayName = Name;
+            _key = GlobalKey;
         }
     }
 }

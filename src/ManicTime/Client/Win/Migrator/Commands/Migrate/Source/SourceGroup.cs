@@ -12,6 +12,11 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source
         private readonly string _key;
         private readonly bool _deleteWhenNotUsed;
         private readonly bool _skipColor;
+        private readonly string _colorName;
+        private readonly string _rawColorName;
+        private readonly string _tagDefaultKey;
+        private readonly bool _isHidden;
+        private readonly bool _isFavorite;
         public int GroupId
         {
             get { return _groupId; }
@@ -52,6 +57,26 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source
         {
             get { return _skipColor; }
         }
+        public string ColorName
+        {
+            get { return _colorName; }
+        }
+        public string RawColorName
+        {
+            get { return _rawColorName; }
+        }
+        public string TagDefaultKey
+        {
+            get { return _tagDefaultKey; }
+        }
+        public bool IsHidden
+        {
+            get { return _isHidden; }
+        }
+        public bool IsFavorite
+        {
+            get { return _isFavorite; }
+        }
         public SourceGroup(int groupId, string displayName, int color, byte[] icon16, byte[] icon32, int? folderId,
             string textData, string key, bool deleteWhenNotUsed, bool skipColor)
         {
@@ -65,6 +90,20 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source
             _key = key;
             _deleteWhenNotUsed = deleteWhenNotUsed;
             _skipColor = skipColor;
+        }
+        public SourceGroup(int Id, string Name, int FolderId, string ColorName, string RawColorName, int RawColorRgb,
+            string GlobalKey, string TagDefaultKey, bool IsHidden, bool IsFavorite)
+        {
+            _groupId = Id;
+            _displayName = Name;
+            _folderId = FolderId;
+            _colorName = ColorName;
+            _rawColorName = RawColorName;
+            _color = RawColorRgb;
+            _key = GlobalKey;
+            _tagDefaultKey = TagDefaultKey;
+            _isHidden = IsHidden;
+            _isFavorite = IsFavorite;
         }
 
         public SourceGroup WithoutFolder()

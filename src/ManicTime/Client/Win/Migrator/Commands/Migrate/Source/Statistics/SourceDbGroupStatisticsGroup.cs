@@ -6,6 +6,10 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source.Statistics
         private int _groupStatisticsId;
         private int? _groupId;
         private int? _folderId;
+        private int _timelineId;
+        private int _tagGroupId;
+        private int _tagId;
+        private int _duration;
         public int GroupStatisticsGroupId
         {
             get { return _groupStatisticsGroupId; }
@@ -25,6 +29,26 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source.Statistics
         {
             get { return _folderId; }
             set { _folderId = value; }
+        }
+        public int TimelineId
+        {
+            get { return _timelineId; }
+            set { _timelineId = value; }
+        }
+        public int TagGroupId
+        {
+            get { return _tagGroupId; }
+            set { _tagGroupId = value; }
+        }
+        public int TagId
+        {
+            get { return _tagId; }
+            set { _tagId = value; }
+        }
+        public int Duration
+        {
+            get { return _duration; }
+            set { _duration = value; }
         }
     }
 }

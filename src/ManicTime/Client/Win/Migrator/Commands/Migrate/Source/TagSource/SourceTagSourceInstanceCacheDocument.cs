@@ -5,6 +5,7 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source.TagSource
         private SourceTagSourceItem[] _tags;
         private string _timestamp;
         private int _tagSourceInstanceId;
+        private int? _timelineId;
         public SourceTagSourceItem[] Tags
         {
             get { return _tags; }
@@ -19,6 +20,11 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source.TagSource
         {
             get { return _tagSourceInstanceId; }
             set { _tagSourceInstanceId = value; }
+        }
+        public int? TimelineId
+        {
+            get { return _timelineId; }
+            set { _timelineId = value; }
         }
     }
 }

@@ -8,6 +8,7 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source.TagSource
         private bool _isApprovedTagSource;
         private string _serializedSettings;
         private int _documentId;
+        private int? _timelineId;
         public string ServiceProviderId
         {
             get { return _serviceProviderId; }
@@ -41,6 +42,11 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source.TagSource
         {
             get { return _documentId; }
             set { _documentId = value; }
+        }
+        public int? TimelineId
+        {
+            get { return _timelineId; }
+            set { _timelineId = value; }
         }
     }
 }

@@ -1,14 +1,11 @@
 using ManicTime.Client.Win.Migrator.Commands.Migrate.Source;
-using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.OWA;
-using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.Activity;
-using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.Activity.Tracker;
-using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.Activity.Watcher;
 using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.ConnectWise;
-using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.Exchange;
+using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.ExchangeCalendar;
 using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.Git;
-using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.Google;
+using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.GoogleCalendar;
 using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.Jira;
-using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.MicrosoftOffice;
+using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.OutlookCalendar;
+using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.ServerTimeline;
 using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.SkypeCalls;
 using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.TimeDoctor;
 using ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.Tracker;
@@ -36,7 +33,7 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins
             {
                 case SourceTimeline.TAG_UID_ACTIVITY_TRACKER:
                 {
-                    return SourceTimelineActivityTrackerHelper.MigrateSourceUri(sourceTimeline,
+                    return ServerTimelineHelper.MigrateTargetValues(sourceTimeline,
                         out viewTimelineKey,
                         out sourceAddress,
                         migrationInfo);
@@ -47,15 +44,15 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins
                 }
                 case SourceTimeline.TAG_UID_GOOGLE_CALENDAR:
                 {
-                    return SourceTimelineGoogleCalendarHelper.MigrateTargetValues(SourceTimelineHelper.GetSourceConfigurationJsonObject(sourceTimeline), out properties);
+                    return GoogleCalendarHelper.MigrateTargetValues(SourceTimelineHelper.GetSourceConfigurationJsonObject(sourceTimeline), out viewTimelineKey, out properties);
                 }
                 case SourceTimeline.TAG_UID_EXCHANGE_CALENDAR:
                 {
-                    return SourceTimelineExchangeHelper.MigrateTargetValues(SourceTimelineHelper.GetSourceConfigurationJsonObject(sourceTimeline), out properties);
+                    return ExchangeCalendarHelper.MigrateTargetValues(SourceTimelineHelper.GetSourceConfigurationJsonObject(sourceTimeline), out properties);
                 }
                 case SourceTimeline.TAG_UID_MICROSOFT_OFFICE_CALENDAR:
                 {
-                    return SourceTimelineMicrosoftOfficeHelper.MigrateTargetValues(SourceTimelineHelper.GetSourceConfigurationJsonObject(sourceTimeline), out properties);
+                    return OutlookCalendarHelper.MigrateTargetValues(SourceTimelineHelper.GetSourceConfigurationJsonObject(sourceTimeline), out properties);
                 }
                 case SourceTimeline.TAG_UID_CONNECT_WISE_TIMELINE:
                 {

@@ -1,0 +1,6 @@
+namespace ManicTime.Client.Win.Migrator.Commands.Migrate
+{
+    public class MigrationOptions
+    {
+    }
+}

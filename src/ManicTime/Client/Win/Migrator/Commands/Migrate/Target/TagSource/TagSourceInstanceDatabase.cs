@@ -1,0 +1,6 @@
+namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Target.TagSource
+{
+    public class TagSourceInstanceDatabase
+    {
+    }
+}

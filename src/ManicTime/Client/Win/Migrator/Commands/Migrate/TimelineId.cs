@@ -1,0 +1,7 @@
+namespace ManicTime.Client.Win.Migrator.Commands.Migrate
+{
+    public static class TimelineId
+    {
+        public const string SEPARATOR = "/";
+    }
+}

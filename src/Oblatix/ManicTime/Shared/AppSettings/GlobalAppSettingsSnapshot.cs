@@ -1,0 +1,9 @@
+namespace Oblatix.ManicTime.Shared.AppSettings
+{
+    public class GlobalAppSettingsSnapshot : IGlobalAppSettingsSnapshot
+    {
+        public GlobalAppSettingsSnapshot(GlobalAppSettings globalAppSettings)
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+
+namespace Oblatix.ManicTime.Shared.Shared
+{
+    public static class ProcessPriorityController
+    {
+        public static void WaitForOtherPriteseses()
+        {
+            using (var currentProcess = Process.GetCurrentProcess())
+            {
+                while (Process.GetProcessesByName(currentProcess.ProcessName).Any(process => process.Id != currentProcess.Id))
+                    Thread.Sleep(100);
+            }
+        }
+    }
+}

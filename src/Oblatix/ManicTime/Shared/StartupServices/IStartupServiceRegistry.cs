@@ -1,0 +1,9 @@
+namespace Oblatix.ManicTime.Shared.StartupServices
+{
+    public interface IStartupServiceRegistry
+    {
+        void Ping();
+
+        void Unregister();
+    }
+}

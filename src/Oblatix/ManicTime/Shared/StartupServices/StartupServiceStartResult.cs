@@ -1,0 +1,8 @@
+namespace Oblatix.ManicTime.Shared.StartupServices
+{
+    public enum StartupServiceStartResult
+    {
+        Success,
+        Failed
+    }
+}

@@ -1,0 +1,6 @@
+namespace Shared.Storage.AppSettings
+{
+    public class SettingsDatabase
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Shared.Storage.QuickBooksSettings
+{
+    public class QuickBooksSettingsDatabase
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Shared.Storage.Timesheets
+{
+    public class TimesheetDatabase
+    {
+    }
+}
