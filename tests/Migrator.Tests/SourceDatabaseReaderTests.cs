@@ -61,7 +61,7 @@ INSERT INTO DbActivity VALUES (40, 0, 100, 200, 'Project', 'note', 'ak40', 2, 60
             var reader = new SourceDatabaseReader(OldDatabase.Create(@"
 INSERT INTO DbSetting VALUES
  ('DatabaseVersion', '{""DatabaseId"":""db1"",""InstanceName"":""Main"",""IsDefaultInstanceName"":true}'),
- ('PinnedTags', '{""PinnedTagItems"":[{""Tags"":[""a"",""b""]},{""Tags"":[""c""],""Notes"":""n""}]}'),
+ ('PinnedTags', '{""PinnedTagItems"":[{""Tags"":[""a"",""b""]},{""Tags"":[""c""]}]}'),
  ('SourceLastActiveTagController', '{""ControllerName"":""Stopwatch""}'),
  ('SourceLastStopwatchTag', '{""LastTags"":[""s""],""LastNotes"":""sn""}'),
  ('SourceLastTimerDurations', '{""LastTimerDurationList"":[{""Key"":""t"",""Value"":""00:25:00""}]}'),
