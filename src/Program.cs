@@ -13,6 +13,10 @@ internal class Program
     private static readonly Stopwatch programExecutionTimeStopwatch = Stopwatch.StartNew();
     private static bool disableStopwatchMeasuring;
 
+    static Program()
+    {
+    }
+
     private static int Main(string[] args)
     {
         AppDomain.CurrentDomain.AssemblyResolve += HandleAssemblyResolving;
@@ -30,7 +34,7 @@ internal class Program
 
         var exitCode = RunAsync(args, cancellationTokenSource.Token).Result;
 
-        if (disableStopwatchMeasuring)
+        if (!disableStopwatchMeasuring)
         {
             Log.LogProgramExecutionTime(() => programExecutionTimeStopwatch.Elapsed);
 
@@ -77,7 +81,7 @@ internal class Program
 
     private static Assembly LoadWiaAssembly()
     {
-        var executeableDirectory = Path.Combine("bin", "Interop");
+        var executeableDirectory = Path.Combine(AppContext.BaseDirectory, "bin", "Interop");
 
         var corePath = "WIA.dll";
 

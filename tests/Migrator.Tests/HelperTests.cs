@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using CyveTor.Client.Win.Migrator.Infrastructure;
 using ManicTime.Client.Win.Migrator;
 using ManicTime.Client.Win.Migrator.Commands.Migrate.Source;
+using Microsoft.Data.Sqlite;
 using Oblatix.ManicTime.Shared.AppSettings;
 using Xunit;
 
@@ -56,8 +57,19 @@ namespace Migrator.Tests
             Assert.Equal(new DateTime(2024, 5, 15, 11, 0, 0, DateTimeKind.Utc), "15 May 2024 13:00 +02:00".ParseJsonDateTime());
             Assert.Equal(TimeSpan.Zero, "2024-05-15T13:00:00+02:00".ParseJsonDateTimeOffset().Offset);
 
-            Assert.Equal("datetime('05/15/2024 13:00:00')", wednesday.ToSqlString());
-            Assert.Equal("datetimeoffset(05/15/2024 13:00:00 +02:00)", new DateTimeOffset(wednesday, TimeSpan.FromHours(2)).ToSqlString());
+            using (var connection = new SqliteConnection("Data Source=:memory:"))
+            using (var command = connection.CreateCommand())
+            {
+                connection.Open();
+                connection.CreateFunction("datetimeoffset", (string value) => value);
+                command.CommandText = $"SELECT {wednesday.ToSqlString()}, {new DateTimeOffset(wednesday, TimeSpan.FromHours(2)).ToSqlString()}";
+                using (var reader = command.ExecuteReader())
+                {
+                    reader.Read();
+                    Assert.Equal("2024-05-15 13:00:00", reader.GetString(0));
+                    Assert.Equal(new DateTimeOffset(wednesday, TimeSpan.FromHours(2)), reader.GetString(1).ParseJsonDateTimeOffset());
+                }
+            }
             Assert.Throws<ArgumentNullException>(() => ((DateTime?)null).ToSqlString());
         }
 
@@ -75,6 +87,8 @@ namespace Migrator.Tests
             Assert.Equal(100000, new FileInfo(destination).Length);
             Assert.Equal(new long[] { 81920, 100000 }, progress);
             await Assert.ThrowsAsync<IOException>(() => FileHelper.CopyAsync(source, destination, false, null, CancellationToken.None));
+            using (File.Open(source, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                await FileHelper.CopyAsync(source, destination, true, null, CancellationToken.None);
         }
 
         [Fact]

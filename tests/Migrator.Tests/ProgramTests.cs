@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
@@ -33,11 +34,20 @@ namespace Migrator.Tests
         }
 
         [Fact]
-        public async Task AnotherCommandIsUnsupported()
+        public void AnotherCommandIsUnsupportedAndItsExitCodeLogged()
         {
-            var container = ContainerFactory.CreateContainer(new[] { "migrate", "dataDir", Path.GetTempPath() });
+            var startInfo = new ProcessStartInfo(Path.Combine(AppContext.BaseDirectory, "Migrator")) { RedirectStandardOutput = true };
+            foreach (var argument in new[] { "migrate", "dataDir", Path.GetTempPath() })
+                startInfo.ArgumentList.Add(argument);
 
-            Assert.Equal(1, await container.Resolve<ApplicationController>().RunAsync(CancellationToken.None));
+            using (var process = Process.Start(startInfo))
+            {
+                var output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+
+                Assert.Equal(1, process.ExitCode);
+                Assert.Contains("MigratorProcess: Used exit code: 1", output);
+            }
         }
 
         [Fact]

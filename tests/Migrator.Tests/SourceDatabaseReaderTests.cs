@@ -20,7 +20,7 @@ INSERT INTO DbTimeline VALUES (1, 0, 'Computer usage', 'ManicTime/ComputerUsage'
                               (2, 1, 'Tags', 'ManicTime/Tags', 4, 'tk2', NULL, NULL, NULL);
 INSERT INTO DbFolder VALUES (10, 'Work', 0, 'fk10', 2), (11, 'Home', 10, 'fk''11', 2), (12, 'Other', 0, 'fk12', 1);
 INSERT INTO DbGroup VALUES (20, 10, 'Project', 'Red', 'red', 16711680, 'gk20', 'dk20', 1, 0), (21, 11, 'Garden', NULL, NULL, NULL, 'gk21', NULL, 0, 1);
-INSERT INTO DbTagGroupList VALUES (30, 10, 'Project, Garden', 'glk30');
+INSERT INTO DbTagGroupList VALUES (30, 10, 'Project, Garden', 'glk30'), (31, 10, 'Empty', 'glk31');
 INSERT INTO DbTagGroupTagGroupList VALUES (30, 21, 2), (30, 20, 1);
 INSERT INTO DbActivity VALUES (40, 0, 100, 200, 'Project', 'note', 'ak40', 2, 60), (41, 40, 200, 300, NULL, NULL, 'ak41', 2, -120),
                               (42, 0, 0, 1, NULL, NULL, 'ak42', 1, 0);"), null);
@@ -40,12 +40,16 @@ INSERT INTO DbActivity VALUES (40, 0, 100, 200, 'Project', 'note', 'ak40', 2, 60
             var group = reader.GetGroups(new[] { 20 }, None).Single();
             Assert.Equal((20, "Project", 10, "red", "Red", 16711680, "gk20", "dk20", true, false),
                 (group.GroupId, group.DisplayName, group.FolderId, group.ColorName, group.RawColorName, group.Color, group.Key, group.TagDefaultKey, group.IsHidden, group.IsFavorite));
+            var withoutFolder = group.WithoutFolder();
+            Assert.Equal((null, "red", "Red", "dk20", true, false),
+                (withoutFolder.FolderId, withoutFolder.ColorName, withoutFolder.RawColorName, withoutFolder.TagDefaultKey, withoutFolder.IsHidden, withoutFolder.IsFavorite));
             var garden = reader.GetGroups(new[] { "gk21" }, None).Single();
             Assert.Equal((21, 0, null, true), (garden.GroupId, garden.Color, garden.ColorName, garden.IsFavorite));
 
             var groupList = reader.GetGroupLists(new[] { 30 }, None).Single();
             Assert.Equal((30, 10, "Project, Garden", "glk30"), (groupList.GroupListId, groupList.FolderId, groupList.Name, groupList.GlobalKey));
             Assert.Equal(new[] { 20, 21 }, groupList.GroupIds);
+            Assert.Empty(reader.GetGroupLists(new[] { 31 }, None).Single().GroupIds);
 
             Assert.Equal(2, reader.CountActivities(2, None));
             var activities = reader.GetActivities(2, None).ToArray();

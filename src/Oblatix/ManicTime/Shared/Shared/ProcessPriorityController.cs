@@ -10,7 +10,7 @@ namespace Oblatix.ManicTime.Shared.Shared
         {
             using (var currentProcess = Process.GetCurrentProcess())
             {
-                while (Process.GetProcessesByName(currentProcess.ProcessName).Any(process => process.Id != currentProcess.Id))
+                while (Process.GetProcessesByName(currentProcess.ProcessName).Count(process => { using (process) return process.Id != currentProcess.Id; }) > 0)
                     Thread.Sleep(100);
             }
         }

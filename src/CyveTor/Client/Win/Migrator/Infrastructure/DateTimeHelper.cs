@@ -51,7 +51,7 @@ namespace CyveTor.Client.Win.Migrator.Infrastructure
             if (!time.HasValue)
                 throw new ArgumentNullException("Time is null.");
 
-            return string.Format(CultureInfo.InvariantCulture, "datetime('{0}')", time);
+            return string.Format(CultureInfo.InvariantCulture, "datetime('{0:yyyy-MM-dd HH:mm:ss}')", time);
         }
 
 
@@ -66,7 +66,7 @@ namespace CyveTor.Client.Win.Migrator.Infrastructure
             if (!time.HasValue)
                 throw new ArgumentNullException("Time is null.");
 
-            return string.Format(CultureInfo.InvariantCulture, "datetimeoffset({0})", time);
+            return string.Format(CultureInfo.InvariantCulture, "datetimeoffset('{0}')", time.Value.FormatIso8601());
         }
         
         
@@ -135,7 +135,7 @@ namespace CyveTor.Client.Win.Migrator.Infrastructure
 
         public static DateTimeOffset GetMonthFirstDate(this DateTimeOffset date)
         {
-            return new DateTime(date.Year, date.Month, 1);
+            return new DateTimeOffset(date.Year, date.Month, 1, 0, 0, 0, date.Offset);
         }
 
         public static DateTime GetYearFirstDate(this DateTime date)

@@ -11,7 +11,7 @@ namespace CyveTor.Client.Win.Migrator.Infrastructure
         {
             cancellationToken.ThrowIfCancellationRequested();
 
-            using (var source = File.Open(sourceFileName, FileMode.Open))
+            using (var source = File.Open(sourceFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 cancellationToken.ThrowIfCancellationRequested();
 

@@ -303,7 +303,7 @@ WHERE gl.ID IN ({string.Join(",", groupListIds)})";
                             FolderId: row[1].ToInt32(),
                             Name: row[2].ToStringOrNull(),
                             GlobalKey: row[3].ToStringOrNull(),
-                            Groups: map[row[0].ToInt32()]
+                            Groups: map.GetValueOrDefault(row[0].ToInt32(), new int[0])
                         );
                 }
             }

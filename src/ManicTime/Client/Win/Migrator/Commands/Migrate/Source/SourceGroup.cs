@@ -78,7 +78,8 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source
             get { return _isFavorite; }
         }
         public SourceGroup(int groupId, string displayName, int color, byte[] icon16, byte[] icon32, int? folderId,
-            string textData, string key, bool deleteWhenNotUsed, bool skipColor)
+            string textData, string key, bool deleteWhenNotUsed, bool skipColor, string colorName = null,
+            string rawColorName = null, string tagDefaultKey = null, bool isHidden = false, bool isFavorite = false)
         {
             _groupId = groupId;
             _displayName = displayName;
@@ -90,6 +91,11 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source
             _key = key;
             _deleteWhenNotUsed = deleteWhenNotUsed;
             _skipColor = skipColor;
+            _colorName = colorName;
+            _rawColorName = rawColorName;
+            _tagDefaultKey = tagDefaultKey;
+            _isHidden = isHidden;
+            _isFavorite = isFavorite;
         }
         public SourceGroup(int Id, string Name, int FolderId, string ColorName, string RawColorName, int RawColorRgb,
             string GlobalKey, string TagDefaultKey, bool IsHidden, bool IsFavorite)
@@ -118,7 +124,12 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Source
                 textData: TextData,
                 key: Key,
                 deleteWhenNotUsed: DeleteWhenNotUsed,
-                skipColor: SkipColor);
+                skipColor: SkipColor,
+                colorName: ColorName,
+                rawColorName: RawColorName,
+                tagDefaultKey: TagDefaultKey,
+                isHidden: IsHidden,
+                isFavorite: IsFavorite);
         }
     }
 }
