@@ -40,7 +40,7 @@ internal class Program
 
             Log.LogInformationMessage($"MigratorProcess: Used exit code: {exitCode}");
 
-            ProcessPriorityController.WaitForOtherPriteseses();
+            ProcessPriorityController.WaitForOtherProcesses();
         }
 
         return exitCode;

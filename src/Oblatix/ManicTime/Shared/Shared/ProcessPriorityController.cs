@@ -6,7 +6,7 @@ namespace Oblatix.ManicTime.Shared.Shared
 {
     public static class ProcessPriorityController
     {
-        public static void WaitForOtherPriteseses()
+        public static void WaitForOtherProcesses()
         {
             using (var currentProcess = Process.GetCurrentProcess())
             {
