@@ -1,8 +1,8 @@
 using System.IO;
 
-internal class fc
+internal class StreamHelper
 {
-	public static MemoryStream djd(Stream stream)
+	public static MemoryStream CopyToMemoryStream(Stream stream)
 	{
 		MemoryStream memoryStream = new MemoryStream();
 		stream.CopyTo(memoryStream);

@@ -27,7 +27,7 @@ internal class EmbeddedData
 
 	public static Array LoadArray(byte[] data)
 	{
-		MemoryStream stream = fc.djd(new MemoryStream(data));
+		MemoryStream stream = StreamHelper.CopyToMemoryStream(new MemoryStream(data));
 		try
 		{
 			return ResourceArrays.Deserialize(stream);
@@ -36,7 +36,7 @@ internal class EmbeddedData
 		{
 			if (stream != null)
 			{
-				((IDisposable)stream).Dispose();
+				stream.Dispose();
 			}
 		}
 	}
@@ -74,7 +74,7 @@ internal class EmbeddedData
 
 		private ResourceArrays()
 		{
-			MemoryStream stream = fc.djd(Assembly.GetExecutingAssembly().GetManifestResourceStream(nameGetter()));
+			MemoryStream stream = StreamHelper.CopyToMemoryStream(Assembly.GetExecutingAssembly().GetManifestResourceStream(nameGetter()));
 			ReadArrays(stream);
 		}
 
@@ -294,7 +294,7 @@ internal class AssemblyResolver
 
 	private static Assembly LoadAssembly(Stream stream)
 	{
-		BinaryReader reader = new BinaryReader(fc.djd(stream));
+		BinaryReader reader = new BinaryReader(StreamHelper.CopyToMemoryStream(stream));
 		int count = reader.ReadInt32() ^ 232376988;
 		string[] names = new string[count];
 		for (int i = 0; i < count; i++)
