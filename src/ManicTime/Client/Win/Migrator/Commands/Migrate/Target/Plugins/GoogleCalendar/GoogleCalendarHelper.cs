@@ -12,14 +12,14 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.GoogleCa
 		/// <param name="viewTimelineKey">Dynamic view timeline key that will search in target timelines</param>
 		public static bool MigrateTargetValues(string textData, out string viewTimelineKey, out Dictionary<string, object> properties)
 		{
-			var sourceUserPresenceTextData = GoogleCalendarTextData.Deserialize(textData);
+			var sourceTextData = GoogleCalendarTextData.Deserialize(textData);
 
-			viewTimelineKey = sourceUserPresenceTextData.GetClientCalendarInfoId();
+			viewTimelineKey = sourceTextData.GetClientCalendarInfoId();
 
 			properties = new Dictionary<string, object>
 			{
-				{ "title", sourceUserPresenceTextData.GetTitle() },
-				{ "location", sourceUserPresenceTextData.Location },
+				{ "title", sourceTextData.GetTitle() },
+				{ "location", sourceTextData.Location },
 			};
 			return true;
 		}

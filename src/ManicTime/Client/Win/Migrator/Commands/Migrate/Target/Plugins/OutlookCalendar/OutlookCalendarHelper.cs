@@ -10,12 +10,12 @@ namespace ManicTime.Client.Win.Migrator.Commands.Migrate.Target.Plugins.OutlookC
 		/// </summary>
 		public static bool MigrateTargetValues(string textData, out Dictionary<string, object> properties)
 		{
-			var sourceUserPresenceTextData = OutlookCalendarTextData.Deserialize(textData);
+			var sourceTextData = OutlookCalendarTextData.Deserialize(textData);
 
 			properties = new Dictionary<string, object>
 			{
-				{ "subject", sourceUserPresenceTextData?.Subject },
-				{ "location", sourceUserPresenceTextData?.Location },
+				{ "subject", sourceTextData?.Subject },
+				{ "location", sourceTextData?.Location },
 			};
 			return true;
 		}
