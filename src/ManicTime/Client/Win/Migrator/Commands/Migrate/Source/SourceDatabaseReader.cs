@@ -319,8 +319,8 @@ WHERE gl.ID IN ({string.Join(",", groupListIds)})";
                 var sql =
                     $@"
 SELECT COUNT(*)
-FROM {nameof(DbActivity)} s460 WITH(NOLOCK)
-WHERE s460.TIMELINEID = {timelineId}";
+FROM {nameof(DbActivity)} a WITH(NOLOCK)
+WHERE a.TIMELINEID = {timelineId}";
 
                 return source.ExecuteScalar<int>(sql);
             }
@@ -334,18 +334,18 @@ WHERE s460.TIMELINEID = {timelineId}";
 
                 var sql =
                     $@"
-SELECT s460.ID,
-       s460.PARENTID,
-       s460.STARTLOCALTIME,
-       s460.ENDLOCALTIME,
-       s460.TAGS,
-       --s460.TAGSHASH,
-       s460.NOTE,
-       s460.GLOBALKEY,
-       s460.TIMELINEID,
-       s460.UTCOFFSET
-FROM {nameof(DbActivity)} s460 WITH(NOLOCK)
-WHERE s460.TIMELINEID = {timelineId}";
+SELECT a.ID,
+       a.PARENTID,
+       a.STARTLOCALTIME,
+       a.ENDLOCALTIME,
+       a.TAGS,
+       --a.TAGSHASH,
+       a.NOTE,
+       a.GLOBALKEY,
+       a.TIMELINEID,
+       a.UTCOFFSET
+FROM {nameof(DbActivity)} a WITH(NOLOCK)
+WHERE a.TIMELINEID = {timelineId}";
 
                 var profiler = Profiler.Start(nameof(GetActivities));
                 try
@@ -395,9 +395,9 @@ WHERE s460.TIMELINEID = {timelineId}";
                 var sql =
                     $@"
 SELECT
-              s490.TIMELINEID,
-              s490.TOTALDURATION
-FROM {nameof(DbGroupStatistics)} s490 WITH(NOLOCK)";
+              gs.TIMELINEID,
+              gs.TOTALDURATION
+FROM {nameof(DbGroupStatistics)} gs WITH(NOLOCK)";
 
                 foreach (var row in source.ReadAll(sql))
                 {
@@ -421,12 +421,12 @@ FROM {nameof(DbGroupStatistics)} s490 WITH(NOLOCK)";
                 var sql =
                     $@"
 SELECT
-              s500.TIMELINEID,
-              s500.LAYOUTTYPE,
-              s500.PROJECTION,
-              s500.COMPLETE,
-              s500.VERSION
-FROM {nameof(DbTopStatistics)} s500 WITH(NOLOCK)";
+              ts.TIMELINEID,
+              ts.LAYOUTTYPE,
+              ts.PROJECTION,
+              ts.COMPLETE,
+              ts.VERSION
+FROM {nameof(DbTopStatistics)} ts WITH(NOLOCK)";
 
                 foreach (var row in source.ReadAll(sql))
                 {
@@ -453,11 +453,11 @@ FROM {nameof(DbTopStatistics)} s500 WITH(NOLOCK)";
                 var sql =
                     $@"
 SELECT
-              s510.TIMELINEID,
-              s510.TAGGROUPID,
-              s510.TAGID,
-              s510.DURATION
-FROM {nameof(DbGroupStatisticsGroup)} s510 WITH(NOLOCK)";
+              gsg.TIMELINEID,
+              gsg.TAGGROUPID,
+              gsg.TAGID,
+              gsg.DURATION
+FROM {nameof(DbGroupStatisticsGroup)} gsg WITH(NOLOCK)";
 
                 foreach (var row in source.ReadAll(sql))
                 {
@@ -483,16 +483,16 @@ FROM {nameof(DbGroupStatisticsGroup)} s510 WITH(NOLOCK)";
                 var sql =
                     $@"
 SELECT
-              s520.TIMELINEID,
-              s520.FILTER,
-              s520.STATE,
-              s520.TOTALDURATION,
-              s520.VERSION,
-              s520.LISTDATA,
-              s520.LOADED,
-              s520.LOADING,
-              s520.INCOMPLETE
-FROM {nameof(DbStatistics)} s520 WITH(NOLOCK)";
+              st.TIMELINEID,
+              st.FILTER,
+              st.STATE,
+              st.TOTALDURATION,
+              st.VERSION,
+              st.LISTDATA,
+              st.LOADED,
+              st.LOADING,
+              st.INCOMPLETE
+FROM {nameof(DbStatistics)} st WITH(NOLOCK)";
 
                 foreach (var row in source.ReadAll(sql))
                 {
@@ -523,20 +523,20 @@ FROM {nameof(DbStatistics)} s520 WITH(NOLOCK)";
                 var sql =
                     $@"
 SELECT 
-              s530.[ID],
-              s530.STATISTICSID,
-              s530.PARENTID,
-              s530.TAGID,
-              s530.TAGSHASH,
-              s530.FOLDERID,
-              s530.TAGGROUPID,
-              s530.FOLDERNAME,
-              s530.TAGGROUPNAME,
-              s530.TAGNAME,
-              s530.IMAGEINDEX,
-              s530.BESTDURATION,
-              s530.INCOMPLETE
-FROM {nameof(DbStatisticsGroup)} s530 WITH(NOLOCK)";
+              sg.[ID],
+              sg.STATISTICSID,
+              sg.PARENTID,
+              sg.TAGID,
+              sg.TAGSHASH,
+              sg.FOLDERID,
+              sg.TAGGROUPID,
+              sg.FOLDERNAME,
+              sg.TAGGROUPNAME,
+              sg.TAGNAME,
+              sg.IMAGEINDEX,
+              sg.BESTDURATION,
+              sg.INCOMPLETE
+FROM {nameof(DbStatisticsGroup)} sg WITH(NOLOCK)";
 
                 foreach (var row in source.ReadAll(sql))
                 {
@@ -570,8 +570,8 @@ FROM {nameof(DbStatisticsGroup)} s530 WITH(NOLOCK)";
 
                 var sql =
                     $@"
-SELECT s540.DOCUMENT
-FROM {nameof(DbTimeSheet)} s540 WITH(NOLOCK)";
+SELECT tsh.DOCUMENT
+FROM {nameof(DbTimeSheet)} tsh WITH(NOLOCK)";
 
                 foreach (var row in source.ReadAll(sql))
                 {
@@ -589,8 +589,8 @@ FROM {nameof(DbTimeSheet)} s540 WITH(NOLOCK)";
 
                 var sql =
                     $@"
-SELECT s600.DOCUMENT
-FROM {nameof(DbTagShortcut)} s600 WITH(NOLOCK)";
+SELECT tsc.DOCUMENT
+FROM {nameof(DbTagShortcut)} tsc WITH(NOLOCK)";
 
                 foreach (var row in source.ReadAll(sql))
                 {
@@ -608,9 +608,9 @@ FROM {nameof(DbTagShortcut)} s600 WITH(NOLOCK)";
 
                 var sql =
                     $@"
-SELECT s650.VALUE
-FROM {nameof(DbSetting)} s650 WITH(NOLOCK)
-WHERE s650.KEY = 'PinnedTags' --const
+SELECT s.VALUE
+FROM {nameof(DbSetting)} s WITH(NOLOCK)
+WHERE s.KEY = 'PinnedTags' --const
 ";
 
                 var json = source.ExecuteScalar<string>(sql);
@@ -633,9 +633,9 @@ WHERE s650.KEY = 'PinnedTags' --const
 
                 var sql =
                     $@"
-SELECT s550.VALUE
-FROM {nameof(DbSetting)} s550 WITH(NOLOCK)
-WHERE s550.KEY = '{nameof(SourceLastActiveTagController)}'";
+SELECT s.VALUE
+FROM {nameof(DbSetting)} s WITH(NOLOCK)
+WHERE s.KEY = '{nameof(SourceLastActiveTagController)}'";
 
                 var json = source.ExecuteScalar<string>(sql);
 
@@ -652,9 +652,9 @@ WHERE s550.KEY = '{nameof(SourceLastActiveTagController)}'";
 
                 var sql =
                     $@"
-SELECT s560.VALUE
-FROM {nameof(DbSetting)} s560 WITH(NOLOCK)
-WHERE s560.KEY = '{nameof(SourceLastStopwatchTag)}'";
+SELECT s.VALUE
+FROM {nameof(DbSetting)} s WITH(NOLOCK)
+WHERE s.KEY = '{nameof(SourceLastStopwatchTag)}'";
 
                 var json = source.ExecuteScalar<string>(sql);
 
@@ -671,9 +671,9 @@ WHERE s560.KEY = '{nameof(SourceLastStopwatchTag)}'";
 
                 var sql =
                     $@"
-SELECT s560.VALUE
-FROM {nameof(DbSetting)} s560 WITH(NOLOCK)
-WHERE s560.KEY = '{nameof(SourceLastTimerDurations)}'";
+SELECT s.VALUE
+FROM {nameof(DbSetting)} s WITH(NOLOCK)
+WHERE s.KEY = '{nameof(SourceLastTimerDurations)}'";
 
                 var json = source.ExecuteScalar<string>(sql);
 
@@ -690,9 +690,9 @@ WHERE s560.KEY = '{nameof(SourceLastTimerDurations)}'";
 
                 var sql =
                     $@"
-SELECT s561.VALUE
-FROM {nameof(DbSetting)} s561 WITH(NOLOCK)
-WHERE s561.KEY = 'LastPomodoroTag'";
+SELECT s.VALUE
+FROM {nameof(DbSetting)} s WITH(NOLOCK)
+WHERE s.KEY = 'LastPomodoroTag'";
 
                 var json = source.ExecuteScalar<string>(sql);
 
@@ -709,9 +709,9 @@ WHERE s561.KEY = 'LastPomodoroTag'";
 
                 var sql =
                     $@"
-SELECT s570.VALUE
-FROM {nameof(DbSetting)} s570 WITH(NOLOCK)
-WHERE s570.KEY = '{nameof(SourceRecentSearches)}'";
+SELECT s.VALUE
+FROM {nameof(DbSetting)} s WITH(NOLOCK)
+WHERE s.KEY = '{nameof(SourceRecentSearches)}'";
 
                 var json = source.ExecuteScalar<string>(sql);
 
@@ -728,9 +728,9 @@ WHERE s570.KEY = '{nameof(SourceRecentSearches)}'";
 
                 var sql =
                     $@"
-SELECT s580.VALUE
-FROM {nameof(DbSetting)} s580 WITH(NOLOCK)
-WHERE s580.KEY = '{nameof(SourceQuickBooksExportSettings)}'";
+SELECT s.VALUE
+FROM {nameof(DbSetting)} s WITH(NOLOCK)
+WHERE s.KEY = '{nameof(SourceQuickBooksExportSettings)}'";
 
                 var json = source.ExecuteScalar<string>(sql);
 
@@ -747,9 +747,9 @@ WHERE s580.KEY = '{nameof(SourceQuickBooksExportSettings)}'";
 
                 var sql =
                     $@"
-SELECT s590.DOCUMENT,
-       s590.TIMELINEID
-FROM {nameof(DbTagSourceInstance)} s590 WITH(NOLOCK)";
+SELECT tsi.DOCUMENT,
+       tsi.TIMELINEID
+FROM {nameof(DbTagSourceInstance)} tsi WITH(NOLOCK)";
 
                 foreach (var row in source.ReadAll(sql))
                 {
@@ -769,9 +769,9 @@ FROM {nameof(DbTagSourceInstance)} s590 WITH(NOLOCK)";
 
                 var sql =
                     $@"
-SELECT s590.DOCUMENT,
-       s590.TIMELINEID
-FROM {nameof(DbTagSourceInstanceCache)} s590 WITH(NOLOCK)";
+SELECT tsi.DOCUMENT,
+       tsi.TIMELINEID
+FROM {nameof(DbTagSourceInstanceCache)} tsi WITH(NOLOCK)";
 
                 foreach (var row in source.ReadAll(sql))
                 {
@@ -827,9 +827,9 @@ FROM {nameof(DbTagSourceServer)} stss WITH(NOLOCK)";
 
                 var sql =
                     $@"
-SELECT s701.DOCUMENT,
-       s701.TIMELINEID
-FROM {nameof(DbServer)} s701 WITH(NOLOCK)";
+SELECT srv.DOCUMENT,
+       srv.TIMELINEID
+FROM {nameof(DbServer)} srv WITH(NOLOCK)";
 
                 foreach (var row in source.ReadAll(sql))
                 {
@@ -849,13 +849,13 @@ FROM {nameof(DbServer)} s701 WITH(NOLOCK)";
 
                 var sql =
                     $@"
-SELECT s700.ID,
-       s700.TIMELINEID,
-       s700.TOKEN,
-       s700.ACCESS,
-       s700.URL,
-       s700.SERVERID
-FROM {nameof(DbServerPermission)} s700 WITH(NOLOCK)";
+SELECT sp.ID,
+       sp.TIMELINEID,
+       sp.TOKEN,
+       sp.ACCESS,
+       sp.URL,
+       sp.SERVERID
+FROM {nameof(DbServerPermission)} sp WITH(NOLOCK)";
 
                 foreach (var row in source.ReadAll(sql))
                 {
@@ -881,10 +881,10 @@ FROM {nameof(DbServerPermission)} s700 WITH(NOLOCK)";
 
                 var sql =
                     $@"
-SELECT s720.DOCUMENT,
-       s720.IDENTIFIER,
-       s720.TIMELINEID
-FROM {nameof(DbFreshBooksExportDaily)} s720 WITH(NOLOCK)";
+SELECT fbe.DOCUMENT,
+       fbe.IDENTIFIER,
+       fbe.TIMELINEID
+FROM {nameof(DbFreshBooksExportDaily)} fbe WITH(NOLOCK)";
 
                 foreach (var row in source.ReadAll(sql))
                 {
@@ -905,9 +905,9 @@ FROM {nameof(DbFreshBooksExportDaily)} s720 WITH(NOLOCK)";
 
                 var sql =
                     $@"
-SELECT s2770.VALUE
-FROM {nameof(DbSequence)} s2770 WITH(NOLOCK)
-WHERE s2770.NAME = @VALUE";
+SELECT sq.VALUE
+FROM {nameof(DbSequence)} sq WITH(NOLOCK)
+WHERE sq.NAME = @VALUE";
 
                 return source.ExecuteScalar<int?>(sql, new KeyValuePair<string, object>("VALUE", sequenceName));
             }
