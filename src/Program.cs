@@ -83,9 +83,7 @@ internal class Program
     {
         var executeableDirectory = Path.Combine(AppContext.BaseDirectory, "bin", "Interop");
 
-        var corePath = "WIA.dll";
-
-        var wiaInfo = new FileInfo(Path.Combine(executeableDirectory, "Interop." + corePath));
+        var wiaInfo = new FileInfo(Path.Combine(executeableDirectory, "Interop.WIA.dll"));
 
         if (wiaInfo.Exists == false)
         {
