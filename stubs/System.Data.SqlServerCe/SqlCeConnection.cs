@@ -34,7 +34,7 @@ namespace System.Data.SqlServerCe
             {
                 Close();
 
-                throw new SqliteException("The password of the database is not valid.", 23);
+                throw new SqliteException("The password of the database is not valid.", SQLitePCL.raw.SQLITE_AUTH);
             }
         }
 
