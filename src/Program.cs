@@ -13,6 +13,7 @@ internal class Program
     private static readonly Stopwatch programExecutionTimeStopwatch = Stopwatch.StartNew();
     private static bool disableStopwatchMeasuring;
 
+    // An explicit static constructor drops beforefieldinit: the stopwatch starts with Main, not at its first read on exit.
     static Program()
     {
     }
